@@ -41,7 +41,8 @@ namespace BradeVel.BaseClasses.EditDriver
 
         private Control AddControl(Control Parent, Control C, string strName, string strText, int iX, int iY)
         {
-            C.Name = strName;
+            if (strName != null)
+                C.Name = strName;
             if (strText != null)
                 C.Text = strText;
             C.Bounds = new Rectangle(iX, iY, 110, 24);
