@@ -1,6 +1,9 @@
 using BradeVel.BaseClasses.EditDriver;
 using Xunit;
 
+// Windows Forms under Mono is not safe for pages made on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BradeVel.Drivers.KEY_KCPU.Tests
 {
     public class DriverPropertyTests
