@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
 using Xunit;
 
