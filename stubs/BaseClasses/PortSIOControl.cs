@@ -18,11 +18,11 @@ namespace BradeVel.BaseClasses.EditDriver
             AddRow(3, "lbParity", "Parity", "rdParityEven", "Even", 98);
             AddRow(4, "lbStop", "Stop bits", "rdStop1", "1", 128);
             AddRow(5, "lbFlow", "Flow control", "rdFlowNone", "None", 158);
-            AddControl(this, new Label(), null, "Timeout (s)", 8, 188);
+            AddControl(this, new Label(), null, "Timeout", 8, 188);
             AddControl(this, new NumericUpDown(), "udTimeout", null, 120, 188);
             AddControl(this, new Label(), null, "Retry", 8, 218);
             AddControl(this, new NumericUpDown(), "udRetry", null, 120, 218);
-            AddControl(this, new Label(), null, "Send wait (ms)", 8, 248);
+            AddControl(this, new Label(), null, "Send wait", 8, 248);
             ((NumericUpDown)AddControl(this, new NumericUpDown(), "udTxWait", null, 120, 248)).Maximum = 10000;
             AddControl(this, new Label(), "lbStation", "Station", 240, 188);
             AddControl(this, new NumericUpDown(), "udStation", null, 240, 218);
