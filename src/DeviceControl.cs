@@ -61,8 +61,7 @@ namespace BradeVel.Drivers.KEY_KCPU
         }
 
         /// <summary>
-        /// Values match the model number passed in as usModel. FillDeviceCode tests the first two
-        /// as the literals 0 and 1.
+        /// Values match the model number passed in as usModel.
         /// </summary>
         private enum PLC_Model
         {
@@ -211,12 +210,12 @@ namespace BradeVel.Drivers.KEY_KCPU
 					{
 						// Code 128 shows as "..." on model 0 and as R on model 1. Other models
 						// have no entry for it.
-						if( usModel == 0 ) 
+						if( usModel == (ushort)PLC_Model.KV_700_1000 ) 
 						{
 							ComboDeviceType.Items.Add("...");
 							m_Tbl[128]="...";
 						}
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("R");
 							m_Tbl[128]="R";
@@ -229,7 +228,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 						m_Tbl[132]="LR";
 						ComboDeviceType.Items.Add("CR");
 						m_Tbl[138]="CR";
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("VB");
 							m_Tbl[140]="VB";
@@ -246,7 +245,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 						m_Tbl[16]="EM";
 						ComboDeviceType.Items.Add("FM");
 						m_Tbl[17]="FM";
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("ZF");
 							m_Tbl[18]="ZF";
@@ -255,7 +254,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 						m_Tbl[1]="TM";
 						ComboDeviceType.Items.Add("CM");
 						m_Tbl[2]="CM";
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("W");
 							m_Tbl[19]="W";
@@ -263,7 +262,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 							m_Tbl[20]="VM";
 						}
 						// In the bit list, Z is offered on model 0 only, under code 3.
-						if( usModel == 0 ) 
+						if( usModel == (ushort)PLC_Model.KV_700_1000 ) 
 						{
 							ComboDeviceType.Items.Add("Z");
 							m_Tbl[3]="Z";
@@ -273,12 +272,12 @@ namespace BradeVel.Drivers.KEY_KCPU
 					}
 				case "guiworddevice":
 					{
-						if( usModel == 0 ) 
+						if( usModel == (ushort)PLC_Model.KV_700_1000 ) 
 						{
 							ComboDeviceType.Items.Add("...");
 							m_Tbl[128]="...";
 						}
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("R");
 							m_Tbl[128]="R";
@@ -291,7 +290,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 						m_Tbl[132]="LR";
 						ComboDeviceType.Items.Add("CR");
 						m_Tbl[138]="CR";
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("VB");
 							m_Tbl[140]="VB";
@@ -310,7 +309,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 						m_Tbl[16]="EM";
 						ComboDeviceType.Items.Add("FM");
 						m_Tbl[17]="FM";
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("ZF");
 							m_Tbl[18]="ZF";
@@ -319,7 +318,7 @@ namespace BradeVel.Drivers.KEY_KCPU
 						m_Tbl[1]="TM";
 						ComboDeviceType.Items.Add("CM");
 						m_Tbl[2]="CM";
-						if( usModel == 1 ) 
+						if( usModel == (ushort)PLC_Model.KV_3000_5000 ) 
 						{
 							ComboDeviceType.Items.Add("W");
 							m_Tbl[19]="W";
