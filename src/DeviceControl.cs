@@ -402,13 +402,13 @@ namespace BradeVel.Drivers.KEY_KCPU
                     // 0x00 gives 139, listed as B.
                     ushort usCode = szDeviceItem[2];
                     usCode |= (ushort)(szDeviceItem[3] << 8);
-                    string TBL = (string)m_Tbl[(int)usCode];
-                    if (TBL != null && TBL != "")
+                    string strDeviceName = (string)m_Tbl[(int)usCode];
+                    if (strDeviceName != null && strDeviceName != "")
                     {
-                        ComboDeviceType.Text = TBL;
+                        ComboDeviceType.Text = strDeviceName;
                         // The rewritten text starts with the device name, so the rest is the
                         // number. For example, "DM100" leaves "100".
-                        TextAddress.Text = strAddress.Substring(TBL.Length);
+                        TextAddress.Text = strAddress.Substring(strDeviceName.Length);
                         return 0;
                     }
                 }
