@@ -387,9 +387,8 @@ namespace BradeVel.Drivers.KEY_KCPU
             }
 
             byte[] szDeviceItem = null;
-            object uModel = m_api["dev,model"];
             // Convert.ToUInt16 gives 0 for a null model and throws if the value is out of range.
-            ushort usModel = Convert.ToUInt16(uModel);
+            ushort usModel = Convert.ToUInt16(m_api["dev,model"]);
 
             // A zero return means the address parsed. It is then rewritten in the model's own text
             // form.
