@@ -47,8 +47,7 @@ namespace BradeVel.Drivers.KEY_KCPU
             Button bnDefault = (Button)ControlGet("bnDefault");
             // Puts the default button in the bottom right corner. Size comes from resources, so
             // this must follow InitializeComponent.
-            Point P = new Point(Size.Width-bnDefault.Size.Width, Size.Height-bnDefault.Size.Height);
-            bnDefault.Location = P;
+            bnDefault.Location = new Point(Size.Width-bnDefault.Size.Width, Size.Height-bnDefault.Size.Height);
         }
 
         protected override void Dispose(bool disposing)
